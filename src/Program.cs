@@ -73,6 +73,7 @@ namespace ConsoleApplication2
             catch (Exception ex)
             {
                 Console.WriteLine(string.Format("[{0}] 字体安装失败！原因：{1}", Path.GetFileNameWithoutExtension(fontFilePath), ex.Message));
+                return false;
             }
 
             return true;

@@ -49,4 +49,16 @@ public class ProgramTests
         Assert.Contains("B(TrueType)=B.otf\n", ini);
         Assert.DoesNotContain("C(", ini);
     }
+
+    [Fact]
+    public void ReportsEachFontThatFailsAsFailed()
+    {
+        var output = Run(Folder("A.ttf", "B.otf"));
+
+        Assert.Contains("[A] 字体安装失败！原因：", output);
+        Assert.Contains("[B] 字体安装失败！原因：", output);
+        Assert.Contains("A.ttf//安装失败\n", output);
+        Assert.Contains("B.otf//安装失败\n", output);
+        Assert.DoesNotContain("安装成功", output);
+    }
 }
