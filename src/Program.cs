@@ -16,7 +16,7 @@ namespace ConsoleApplication2
         public static extern int AddFontResource(string lpFileName);
         static void Main(string[] args)
         {
-            foreach (var s in str_filename(Environment.CurrentDirectory + "\\font"))
+            foreach (var s in GetFilePaths(Environment.CurrentDirectory + "\\font"))
             {
                 var b = InstallFont(s);
                 if (b)
@@ -32,9 +32,9 @@ namespace ConsoleApplication2
 
         }
 
-        public static List<string> str_filename(string filesname)
+        public static List<string> GetFilePaths(string directory)
         {
-            var dr = new DirectoryInfo(filesname);
+            var dr = new DirectoryInfo(directory);
             var list = new List<string>();
             var files = dr.GetFiles();
             foreach (FileInfo fi in files)
