@@ -18,8 +18,7 @@ namespace ConsoleApplication2
         {
             foreach (var s in GetFilePaths(Environment.CurrentDirectory + "\\font"))
             {
-                var b = InstallFont(s);
-                if (b)
+                if (InstallFont(s))
                 {
                     Console.WriteLine(s + "//安装成功");
                 }
